@@ -87,6 +87,7 @@ public class Testing : MonoBehaviour {
             DeathAnim2.transform.position = new Vector3(collision.gameObject.transform.position.x,-10.49f, collision.gameObject.transform.position.z);
             Destroy(collision.gameObject);
             DeathAnim2.animation.Play("Take 001");
+            StartCoroutine(AfterDeathAnimation1());
         }
         if (collision.gameObject.tag == "papulation2")
         {
