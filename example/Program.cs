@@ -17,7 +17,6 @@ public static class Program
     public static void Main()
     {
         Scenes.Register();
-        Application.platform = RuntimePlatform.Android;
         Engine.LoadLevel(0);
         Engine.Frame();
         string line;

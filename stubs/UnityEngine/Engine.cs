@@ -194,10 +194,11 @@ namespace UnityEngine
         public static float timeSinceLevelLoad { get { return (float)(Engine.time - Engine.levelStart); } }
     }
 
-    public enum RuntimePlatform { WindowsEditor, Android }
+    public enum RuntimePlatform { Android }
 
     public static class Application
     {
+        // The host runs as an Android phone.
         public static RuntimePlatform platform = RuntimePlatform.Android;
         public static int loadedLevel { get { return Engine.loadedLevel; } }
         // The scene changes at the end of the frame.
