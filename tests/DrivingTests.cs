@@ -71,6 +71,7 @@ public class DrivingTests : GameTest
         Assert.Equal(0, X("DialogBox"));
         Assert.True(Active("GameOverText"));
         Assert.False(Active("ResumeBtn") || Active("NextButton") || Active("WinText"));
+        Assert.Equal(-8, X("FuelRunout"));
     }
 
     [Fact]
@@ -171,6 +172,7 @@ public class DrivingTests : GameTest
         Do("tap Controlls pauseButton", "wait 0.6", "tap Controlls replayBtn", "wait 0.1");
         Assert.Equal(1, Time.timeScale);
         Assert.Equal(-8, X("DialogBox"));
+        Assert.True(Obj("Main_Camera").camera.enabled && !Obj("SideCam").camera.enabled);
         Do("tap Controlls mainMenuBtn");
         Assert.Equal(0, Application.loadedLevel);
     }

@@ -179,8 +179,10 @@ public class Controlls : MonoBehaviour {
 		AudioListener.pause = false;
 		
 		// SetCurrentCamera increments before it tests, so starting from 0 selects camera state 1.
-		// It also does nothing while paused, and pauseStatus still holds its value from before
-		// this line.
+		// It does nothing while paused or over, so the statuses left by the last dialog are
+		// cleared first.
+		GameManager.Instance.pauseStatus = false;
+		GameManager.Instance.gameoverStatus = false;
 		GameManager.Instance.currentCamera = 0;
 		SetCurrentCamera();
 		
@@ -317,8 +319,9 @@ public class Controlls : MonoBehaviour {
 		if(GameManager.Instance.selectedMode == 2)	StartCoroutine(activeLevel());
 		bool isBool = true;
 		
-		// The FuelEmpty guard makes this branch run once per run-out; buyFuelFree and SkipBuyFuel
-		// clear it again. Setting pauseStatus also stops the countdown branch below.
+		// The FuelEmpty guard makes this branch run once per run-out; buyFuelFree clears it
+		// again, and SkipBuyFuel keeps it set, as the game is over. Setting pauseStatus also
+		// stops the countdown branch below.
 		if(GameManager.Instance.timerTime < 1.0f && !GameManager.Instance.FuelEmpty){
 			speedZero = true;
 			GameManager.Instance.FuelEmpty = true;
@@ -593,8 +596,8 @@ public class Controlls : MonoBehaviour {
 			gameOverText.SetActive(false);
 			pauseText.SetActive(false);
 			resumeBtnObj.SetActive(false);
-			// Checked after currentLevel has been incremented, so the next button is hidden once
-			// the counter reaches 10.
+			// gameWin calls this before it increments currentLevel, so the next button is hidden
+			// once level 10, the last, is won.
 			if(GameManager.Instance.currentLevel == 10){
 				nextLevelBtn.SetActive(false);
 			}
@@ -617,7 +620,7 @@ public class Controlls : MonoBehaviour {
 		GameManager.Instance.pauseStatus = false;
 		Time.timeScale = 1;
 		AudioListener.pause = false;
-		iTween.MoveTo(dialogBox,iTween.Hash("position",new Vector3(-8, dialogBox.transform.position.y, dialogBox.transform.position.z),"easeType","islocal",true,iTween.EaseType.easeOutBounce,"time",0.5f,"onComplete","resetFinalDialog","oncompletetarget",gameObject));
+		iTween.MoveTo(dialogBox,iTween.Hash("position",new Vector3(-8, dialogBox.transform.position.y, dialogBox.transform.position.z),"easeType",iTween.EaseType.easeOutBounce,"islocal",true,"time",0.5f,"onComplete","resetFinalDialog","oncompletetarget",gameObject));
 
 	}
 	
@@ -791,7 +794,7 @@ public class Controlls : MonoBehaviour {
 		
 		speedText.SetActive(true);
 		animateDialog(GameObject.Find("FuelRunout"),new Vector3(-8, 0, 6));
-		GameManager.Instance.FuelEmpty = false;
+		GameManager.Instance.FuelEmpty = true;
 		gameOver();
 		
 	}

@@ -47,7 +47,7 @@ public class MainMenuScript : MonoBehaviour {
 	  // Android.
 	  if (Application.platform == RuntimePlatform.Android)
 		{
-			if(Input.GetKey(KeyCode.Escape))
+			if(Input.GetKey(KeyCode.Escape) && isMainMenuEnable)
 			{
 				ExitDialog.SetActive(true);
 				isMainMenuEnable = false;
@@ -219,11 +219,12 @@ public class MainMenuScript : MonoBehaviour {
                 0);
 	}
     /// <summary>
-    /// Runs on both pause and resume, so the exit event is logged each time the app goes to the
-    /// background or comes back.
+    /// Runs on both pause and resume; the exit event is logged only when the app goes to the
+    /// background.
     /// </summary>
     void OnApplicationPause(bool pauseStatus) 
     {
+        if (!pauseStatus) return;
         Debug.Log("Game is exit from MainMenu  scene****************************************************************");
         GSSdk.Instance.LogEvent("ExitGame",
                 "MainMenuScene",

@@ -120,6 +120,7 @@ public class SelectionScript : MonoBehaviour {
 	}
     void OnApplicationPause(bool pauseStatus) 
     {
+        if (!pauseStatus) return;
         Debug.Log("Game is exit from Selection  scene****************************************************************");
         GSSdk.Instance.LogEvent("ExitGame",
                 "SelectionScene",
