@@ -317,7 +317,6 @@ public class Controlls : MonoBehaviour {
 		// first to see both wheels inside the port passes the isTheifCaught check, because it sets
 		// the flag before its first yield.
 		if(GameManager.Instance.selectedMode == 2)	StartCoroutine(activeLevel());
-		bool isBool = true;
 		
 		// The FuelEmpty guard makes this branch run once per run-out; buyFuelFree clears it
 		// again, and SkipBuyFuel keeps it set, as the game is over. Setting pauseStatus also
@@ -347,12 +346,12 @@ public class Controlls : MonoBehaviour {
 			}
 		}
 		
-		if( GameManager.Instance.isGameWin == isBool ){
+		if( GameManager.Instance.isGameWin ){
 			GameManager.Instance.isGameWin = false;
 			gameWin();
 		}
 		
-		if(speedZero == isBool) {
+		if(speedZero) {
 			PlayerObj.rigidbody.velocity = PlayerObj.rigidbody.velocity * 0.0f;
 		}
 		
@@ -360,13 +359,11 @@ public class Controlls : MonoBehaviour {
 	
 	public virtual  IEnumerator activeLevel (){
 	
-		Vector3 frontWheel = new Vector3(this.frontWheel.transform.position.x, this.frontWheel.transform.position.y, this.frontWheel.transform.position.z);
-	 	Vector3 rareWheel = new Vector3(this.rareWheel.transform.position.x, this.rareWheel.transform.position.y, this.rareWheel.transform.position.z);
 		// Both wheel positions must be inside the DryPort collider bounds, so the vehicle counts
 		// as parked only when it is fully on the port.
 		if(!GameManager.Instance.isTheifCaught && GameManager.Instance.countingStatus){
-			if(GameObject.Find("DryPort").collider.bounds.Contains(frontWheel)){
-			if(GameObject.Find("DryPort").collider.bounds.Contains(rareWheel)){
+			if(GameObject.Find("DryPort").collider.bounds.Contains(frontWheel.transform.position)){
+			if(GameObject.Find("DryPort").collider.bounds.Contains(rareWheel.transform.position)){
 					// Set before any yield so the coroutines started on later frames skip this
 					// block while the unloading sequence is running.
 					GameManager.Instance.isTheifCaught = true;
@@ -661,7 +658,7 @@ public class Controlls : MonoBehaviour {
 	/// Pause and game-over both block the drive, brake and camera inputs.
 	/// </summary>
 	public virtual bool isGamePaused (){
-		return (GameManager.Instance.pauseStatus || GameManager.Instance.gameoverStatus) ? true : false;
+		return GameManager.Instance.pauseStatus || GameManager.Instance.gameoverStatus;
 	}
 	
 	public virtual  void loadCars (int num){
@@ -801,10 +798,8 @@ public class Controlls : MonoBehaviour {
 	
 	public virtual void  buyFuelFree (){
 		
-		float time = 220.0f;
-
 		Debug.Log ("Emter in Fuels");				
-		GameManager.Instance.timerTime = (int)time;
+		GameManager.Instance.timerTime = 220;
 		GameManager.Instance.FuelEmpty = false;
 		
 		speedText.SetActive(true);

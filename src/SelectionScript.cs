@@ -71,7 +71,7 @@ public class SelectionScript : MonoBehaviour {
 		// runs.
 		if(trackNum <=PlayerPrefs.GetInt("trackcounter",0) && !Loadinglevel)
 		{
-		        Debug.Log(trackNum+"");
+		        Debug.Log(trackNum);
             	Loadinglevel = true;
 				LoadingBar.SetActive (true);
 				LoadingBack.SetActive (true);
