@@ -229,7 +229,7 @@ public class Controlls : MonoBehaviour {
 		GameManager.Instance.pauseStatus = true;
 		GameManager.Instance.gameoverStatus = false;
 		GameManager.Instance.startTimer = false;
-		GameManager.Instance.isTheifCaught = false;
+		GameManager.Instance.isDryPortReached = false;
 		level.SetActive(true);
 		
 		
@@ -314,7 +314,7 @@ public class Controlls : MonoBehaviour {
 		
 		
 		// Runs every frame in mode 2, so a new activeLevel coroutine starts each frame. Only the
-		// first to see both wheels inside the port passes the isTheifCaught check, because it sets
+		// first to see both wheels inside the port passes the isDryPortReached check, because it sets
 		// the flag before its first yield.
 		if(GameManager.Instance.selectedMode == 2)	StartCoroutine(activeLevel());
 		
@@ -361,12 +361,12 @@ public class Controlls : MonoBehaviour {
 	
 		// Both wheel positions must be inside the DryPort collider bounds, so the vehicle counts
 		// as parked only when it is fully on the port.
-		if(!GameManager.Instance.isTheifCaught && GameManager.Instance.countingStatus){
+		if(!GameManager.Instance.isDryPortReached && GameManager.Instance.countingStatus){
 			if(GameObject.Find("DryPort").collider.bounds.Contains(frontWheel.transform.position)){
 			if(GameObject.Find("DryPort").collider.bounds.Contains(rareWheel.transform.position)){
 					// Set before any yield so the coroutines started on later frames skip this
 					// block while the unloading sequence is running.
-					GameManager.Instance.isTheifCaught = true;
+					GameManager.Instance.isDryPortReached = true;
 					
 					
 					level.SetActive(false);
@@ -541,7 +541,7 @@ public class Controlls : MonoBehaviour {
 	public virtual  void gameOver (){
 		
 		GameManager.Instance.overG = true;
-		GameManager.Instance.isTheifCaught = false;
+		GameManager.Instance.isDryPortReached = false;
 		GameManager.Instance.startTimer = false;
 		GameManager.Instance.gameoverStatus = true;
 		GameManager.Instance.countingStatus = false;

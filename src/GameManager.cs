@@ -23,7 +23,7 @@ public class GameManager {
 	#endregion
 
     public bool FuelEmpty, pauseG, winG, overG, activeLevels, countingStatus, pauseStatus, gameoverStatus;
-    public bool startTimer, isTheifCaught, helpEnable, isGameWin, isGameActive, nextlevel, left, right;
+    public bool startTimer, isDryPortReached, helpEnable, isGameWin, isGameActive, nextlevel, left, right;
     public int selectedMode, selectedRoller, currentLevel, currentCamera, controlls, numBoxes, sulphateCounter, timerTime;
     public float life, vanMove, beforelife, beforevan;
 

@@ -16,7 +16,7 @@ public class SoomlaFoo : MonoBehaviour {
     /// Debug log of store events. Every handler appends to it, so it grows for the life of the
     /// object.
     /// </summary>
-    string s = "<nothing>";
+    string storeEventLog = "<nothing>";
 	
     // Use this for initialization
 	void Start () 
@@ -37,12 +37,12 @@ public class SoomlaFoo : MonoBehaviour {
     /// </summary>
     public void OnMarketPurchaseStarted (PurchasableVirtualItem pvi) {
         Debug.Log("OnMarketPurchaseStarted: " + pvi.ItemId);
-        s += "OnMarketPurchaseStarted: " + pvi.ItemId;
+        storeEventLog += "OnMarketPurchaseStarted: " + pvi.ItemId;
     }
     
     public void OnItemPurchaseStarted (PurchasableVirtualItem pvi) {
      	Debug.Log("OnItemPurchaseStarted: " + pvi.ItemId);
-        s += "OnItemPurchaseStarted: " + pvi.ItemId;
+        storeEventLog += "OnItemPurchaseStarted: " + pvi.ItemId;
     }
 
     public void OnMarketPurchase (PurchasableVirtualItem pvi, string item, Dictionary<string, string> parameters) {
@@ -55,22 +55,22 @@ public class SoomlaFoo : MonoBehaviour {
 			Debug.Log("Test Purchased Successfully !");
 		}
 
-        s += "OnMarketPurchase: " + pvi.ItemId;
+        storeEventLog += "OnMarketPurchase: " + pvi.ItemId;
     }
 
     public void OnItemPurchased (PurchasableVirtualItem pvi, string item) {
     	Debug.Log ("OnItemPurchased: " + pvi.ItemId);
-   	    s += "OnItemPurchased: " + pvi.ItemId;
+   	    storeEventLog += "OnItemPurchased: " + pvi.ItemId;
     }
 
     public void OnStoreControllerInitialized () {
     	Debug.Log ("OnStoreControllerInitialized");
-        s += "OnStoreControllerInitialized";
+        storeEventLog += "OnStoreControllerInitialized";
     }
 
     public void OnUnexpectedErrorInStore (string err) {
     	Debug.Log ("OnUnexpectedErrorInStore" + err);
-        s += "OnUnexpectedErrorInStore" + err;
+        storeEventLog += "OnUnexpectedErrorInStore" + err;
     }
     /// <summary>
     /// Idempotent: the banner is hidden and the flag is written only once.

@@ -231,7 +231,7 @@ public class DrivingTests : GameTest
     {
         Drive(2, 1);
         Do("move Player 40 0 -5", "wait 1", "move Player 40 0 5", "wait 12");
-        Assert.False(Game.isTheifCaught);
+        Assert.False(Game.isDryPortReached);
         Assert.True(Active("Main_Camera"));
         Assert.Equal(0, Obj("Targets").transform.childCount);
     }
